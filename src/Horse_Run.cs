@@ -526,9 +526,9 @@ public partial class Horse_Run : MonoBehaviour
 					}
 				}
 			}
-			if (Rod_FallDown.isFaultCollide && !IsGameOver && !IsCongrulations && !isFaultCheck)
+			if (IsFaultTrigger.isFaultCollide && !IsGameOver && !IsCongrulations && !isFaultCheck)
 			{
-				Rod_FallDown.isFaultCollide = false;
+				IsFaultTrigger.isFaultCollide = false;
 				isFaultCheck = true;
 				isFalutValue++;
 				StartCoroutine(DOWaitAfterFault());
