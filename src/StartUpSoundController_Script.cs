@@ -26,7 +26,7 @@ public class StartUpSoundController_Script : MonoBehaviour
 	{
 	}
 
-	public virtual void PlaySound(AudioSource sound)
+	void PlaySound(AudioSource sound)
 	{
 		if (PlayerPrefs.GetInt("IsMusicBtn") == 1)
 		{
