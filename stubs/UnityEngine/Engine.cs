@@ -192,7 +192,7 @@ namespace UnityEngine
 
 		static void CallAll(string name)
 		{
-			foreach (Component c in objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).ToArray())
+			foreach (Component c in objects.SelectMany(o => o.components).ToArray())
 			{
 				if (c.gameObject.activeInHierarchy)
 				{
