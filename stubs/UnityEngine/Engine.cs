@@ -169,6 +169,7 @@ namespace UnityEngine
 		public static List<GameObject> objects = new List<GameObject>();
 		internal static List<KeyValuePair<double, IEnumerator>> waiting = new List<KeyValuePair<double, IEnumerator>>();
 		static HashSet<Component> started = new HashSet<Component>();
+		static GUISkin defaultSkin = new GUISkin();
 		static double time;
 
 		internal static void Call(Component c, string name, params object[] args)
@@ -196,10 +197,10 @@ namespace UnityEngine
 			{
 				if (c.gameObject.activeInHierarchy)
 				{
-					if (name == "OnGUI")
+					if (name == "OnGUI" && c is MonoBehaviour)
 					{
 						GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(1, 1, 1));
-						GUI.skin = new GUISkin();
+						GUI.skin = defaultSkin;
 					}
 					if (name != "Start" || started.Add(c))
 					{
