@@ -134,11 +134,15 @@ public static class Host
 		Engine.Frame();
 	}
 
+	static void Enter(GameObject trigger)
+	{
+		Engine.Trigger(trigger, Run().horse.gameObject.GetComponent<Collider>());
+		Engine.Frame();
+	}
+
 	static void Enter(string part)
 	{
-		Transform hurdel = Field("HurdelLevel" + level).transform.Find("Hurdel" + nextHurdel + "/" + part);
-		Engine.Trigger(hurdel.gameObject, Run().horse.gameObject.GetComponent<Collider>());
-		Engine.Frame();
+		Enter(Field("HurdelLevel" + level).transform.Find("Hurdel" + nextHurdel + "/" + part).gameObject);
 	}
 
 	public static void Command(string line)
@@ -171,8 +175,7 @@ public static class Host
 				Enter("Body");
 				break;
 			case "finish":
-				Engine.Trigger(Field("Level" + level + "CompleteTrigger"), Run().horse.gameObject.GetComponent<Collider>());
-				Engine.Frame();
+				Enter(Field("Level" + level + "CompleteTrigger"));
 				break;
 			case "back":
 				Input.keys.Add(KeyCode.Escape);
