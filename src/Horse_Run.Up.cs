@@ -58,27 +58,27 @@ public partial class Horse_Run : MonoBehaviour
 			{
 				case 0:
 					{
-						if (minutes <= 4 && seconds <= 20)
+						if (minutes < 4 || (minutes == 4 && seconds <= 20))
 						{
 							currentCash = 1000;
 						}
-						else if (minutes <= 4 && seconds <= 30)
+						else if (minutes < 4 || (minutes == 4 && seconds <= 30))
 						{
 							currentCash = 950;
 						}
-						else if (minutes <= 4 && seconds <= 50)
+						else if (minutes < 4 || (minutes == 4 && seconds <= 50))
 						{
 							currentCash = 900;
 						}
-						else if (minutes <= 4 && seconds <= 60)
+						else if (minutes < 4 || (minutes == 4 && seconds <= 60))
 						{
 							currentCash = 850;
 						}
-						else if (minutes <= 5 && seconds <= 30)
+						else if (minutes < 5 || (minutes == 5 && seconds <= 30))
 						{
 							currentCash = 800;
 						}
-						else if (minutes <= 5 && seconds <= 60)
+						else if (minutes < 5 || (minutes == 5 && seconds <= 60))
 						{
 							currentCash = 700;
 						}
@@ -91,27 +91,27 @@ public partial class Horse_Run : MonoBehaviour
 				case 1:
 					{
 						print("case 1 minutes : secondes --" + minutes + ":" + seconds);
-						if (minutes <= 4 && seconds <= 20)
+						if (minutes < 4 || (minutes == 4 && seconds <= 20))
 						{
 							currentCash = 800;
 						}
-						else if (minutes <= 4 && seconds <= 30)
+						else if (minutes < 4 || (minutes == 4 && seconds <= 30))
 						{
 							currentCash = 750;
 						}
-						else if (minutes <= 4 && seconds <= 50)
+						else if (minutes < 4 || (minutes == 4 && seconds <= 50))
 						{
 							currentCash = 700;
 						}
-						else if (minutes <= 4 && seconds <= 60)
+						else if (minutes < 4 || (minutes == 4 && seconds <= 60))
 						{
 							currentCash = 650;
 						}
-						else if (minutes <= 5 && seconds <= 30)
+						else if (minutes < 5 || (minutes == 5 && seconds <= 30))
 						{
 							currentCash = 600;
 						}
-						else if (minutes <= 5 && seconds <= 60)
+						else if (minutes < 5 || (minutes == 5 && seconds <= 60))
 						{
 							currentCash = 500;
 						}
@@ -124,27 +124,27 @@ public partial class Horse_Run : MonoBehaviour
 				case 2:
 					{
 						print("case 2 minutes : secondes --" + minutes + ":" + seconds);
-						if (minutes <= 4 && seconds <= 20)
+						if (minutes < 4 || (minutes == 4 && seconds <= 20))
 						{
 							currentCash = 700;
 						}
-						else if (minutes <= 4 && seconds <= 30)
+						else if (minutes < 4 || (minutes == 4 && seconds <= 30))
 						{
 							currentCash = 650;
 						}
-						else if (minutes <= 4 && seconds <= 40)
+						else if (minutes < 4 || (minutes == 4 && seconds <= 40))
 						{
 							currentCash = 600;
 						}
-						else if (minutes <= 4 && seconds <= 60)
+						else if (minutes < 4 || (minutes == 4 && seconds <= 60))
 						{
 							currentCash = 550;
 						}
-						else if (minutes <= 5 && seconds <= 30)
+						else if (minutes < 5 || (minutes == 5 && seconds <= 30))
 						{
 							currentCash = 500;
 						}
-						else if (minutes <= 5 && seconds <= 60)
+						else if (minutes < 5 || (minutes == 5 && seconds <= 60))
 						{
 							currentCash = 400;
 						}
@@ -157,27 +157,27 @@ public partial class Horse_Run : MonoBehaviour
 				case 3:
 					{
 						print("case 3 minutes : secondes --" + minutes + ":" + seconds);
-						if (minutes <= 3 && seconds <= 20)
+						if (minutes < 3 || (minutes == 3 && seconds <= 20))
 						{
 							currentCash = 600;
 						}
-						else if (minutes <= 4 && seconds <= 30)
+						else if (minutes < 4 || (minutes == 4 && seconds <= 30))
 						{
 							currentCash = 550;
 						}
-						else if (minutes <= 4 && seconds <= 40)
+						else if (minutes < 4 || (minutes == 4 && seconds <= 40))
 						{
 							currentCash = 500;
 						}
-						else if (minutes <= 4 && seconds <= 60)
+						else if (minutes < 4 || (minutes == 4 && seconds <= 60))
 						{
 							currentCash = 450;
 						}
-						else if (minutes <= 5 && seconds <= 30)
+						else if (minutes < 5 || (minutes == 5 && seconds <= 30))
 						{
 							currentCash = 400;
 						}
-						else if (minutes <= 5 && seconds <= 60)
+						else if (minutes < 5 || (minutes == 5 && seconds <= 60))
 						{
 							currentCash = 300;
 						}
@@ -190,27 +190,27 @@ public partial class Horse_Run : MonoBehaviour
 				default:
 					{
 						print("case default isFalutValue" + isFalutValue);
-						if (minutes <= 4 && seconds <= 20)
+						if (minutes < 4 || (minutes == 4 && seconds <= 20))
 						{
 							currentCash = 500;
 						}
-						else if (minutes <= 4 && seconds <= 40)
+						else if (minutes < 4 || (minutes == 4 && seconds <= 40))
 						{
 							currentCash = 450;
 						}
-						else if (minutes <= 4 && seconds <= 50)
+						else if (minutes < 4 || (minutes == 4 && seconds <= 50))
 						{
 							currentCash = 400;
 						}
-						else if (minutes <= 4 && seconds <= 60)
+						else if (minutes < 4 || (minutes == 4 && seconds <= 60))
 						{
 							currentCash = 350;
 						}
-						else if (minutes <= 5 && seconds <= 30)
+						else if (minutes < 5 || (minutes == 5 && seconds <= 30))
 						{
 							currentCash = 300;
 						}
-						else if (minutes <= 5 && seconds <= 60)
+						else if (minutes < 5 || (minutes == 5 && seconds <= 60))
 						{
 							currentCash = 200;
 						}
