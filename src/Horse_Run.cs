@@ -310,7 +310,7 @@ public partial class Horse_Run : MonoBehaviour
 	{
 		if (isJumpClick && !(PauseController_Script.paused || IsGameOver || IsCongrulations))
 		{
-			timer += 0.1f;
+			timer += Time.deltaTime;
 		}
 	}
 
@@ -556,8 +556,8 @@ public partial class Horse_Run : MonoBehaviour
 		Matrix4x4 temp;
 		temp = GUI.matrix;
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
-		GUI.skin.button.fontSize = 30;
 		GUI.skin = skin;
+		GUI.skin.button.fontSize = 30;
 		if (gameStart && !(IsGameOver || PauseController_Script.paused || IsCongrulations))
 		{
 			minutes = Mathf.FloorToInt(timer / 60);

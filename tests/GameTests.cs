@@ -92,7 +92,7 @@ public class GameTests
 	[Fact]
 	public void TheHudShowsTimeHurdelsByLevelAndFaults()
 	{
-		Horse_Run run = Begin(2, false, "play", "wait 12.9");
+		Horse_Run run = Begin(2, false, "play", "wait 64.5");
 		Assert.Equal(new[] { "Label \"Time:      1:04\"", "Label \"Hurdels: 0/13\"", "Label \"Faults:    0\"" }, Shown().Take(3));
 		Begin(4, false, "play");
 		Assert.Contains("Label \"Hurdels: 0/12\"", Shown());
