@@ -284,14 +284,11 @@ public partial class Horse_Run : MonoBehaviour
 		horse.animation.Blend(currentHorseAnimationName, 1f);
 		archer.parent = horse.Find("Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1");
 		archer.transform.localPosition = new Vector3(-0.4f, 1.45f, 0f);
-		Vector3 euler;
-		euler = new Vector3(180f, 90f, 0f);
-		Quaternion quaternion;
-		quaternion = archer.transform.localRotation;
-		quaternion.eulerAngles = euler;
+		Quaternion quaternion = archer.transform.localRotation;
+		quaternion.eulerAngles = new Vector3(180f, 90f, 0f);
 		archer.transform.localRotation = quaternion;
 		starty = horse.transform.position.y;
-		startUpSoundController = ((StartUpSoundController_Script)(UnityEngine.Object.FindObjectOfType(typeof(StartUpSoundController_Script))));
+		startUpSoundController = (StartUpSoundController_Script)FindObjectOfType(typeof(StartUpSoundController_Script));
 		if (PlayerPrefs.GetInt("IsMusicBtn") == 1)
 		{
 			startUpSoundController.SendMessage("playGameStartSound");
@@ -321,7 +318,7 @@ public partial class Horse_Run : MonoBehaviour
 			jumpBtn = false;
 			for (int i = 0; i < Input.touchCount; i++)
 			{
-				MovementControl((Input.touches[i].position));
+				MovementControl(Input.touches[i].position);
 			}
 			if (Input.GetMouseButton(0))
 			{
@@ -346,16 +343,12 @@ public partial class Horse_Run : MonoBehaviour
 				JumpTexture_Clicker.enabled = false;
 				isJump2 = false;
 			}
-			bool animationNameNotEqualNull;
-			bool isRepeatArcher;
-			isRepeatArcher = false;
-			animationNameNotEqualNull = false;
+			bool syncArcherToHorse = false;
 			if (newHorseAnimation)
 			{
 				currentHorseAnimationName = horseAnimations[currentHorseAnimationID];
-				animationNameNotEqualNull = true;
-				String archerAnimationName;
-				archerAnimationName = "idleHorse";
+				syncArcherToHorse = true;
+				String archerAnimationName = "idleHorse";
 				switch (previousHorseAnimationName)
 				{
 					case "horseIdleShoot":
@@ -370,7 +363,7 @@ public partial class Horse_Run : MonoBehaviour
 					case "horseIdleShoot":
 						{
 							horse.animation.Blend("horseIdle", 1f);
-							animationNameNotEqualNull = false;
+							syncArcherToHorse = false;
 							archerAnimationName = "idleHorseBowShoot";
 							archer.animation["idleHorseBowShoot"].time = 0;
 							break;
@@ -441,7 +434,7 @@ public partial class Horse_Run : MonoBehaviour
 							break;
 						}
 				}
-				if (animationNameNotEqualNull)
+				if (syncArcherToHorse)
 				{
 					archer.animation[archerAnimationName].normalizedTime = horse.animation[currentHorseAnimationName].normalizedTime;
 				}
@@ -553,8 +546,7 @@ public partial class Horse_Run : MonoBehaviour
 		scale.x = Screen.width / originalWidth;
 		scale.y = Screen.height / originalHeight;
 		scale.z = 1;
-		Matrix4x4 temp;
-		temp = GUI.matrix;
+		Matrix4x4 previousMatrix = GUI.matrix;
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
 		GUI.skin = skin;
 		GUI.skin.button.fontSize = 30;
@@ -562,8 +554,7 @@ public partial class Horse_Run : MonoBehaviour
 		{
 			minutes = Mathf.FloorToInt(timer / 60);
 			seconds = Mathf.FloorToInt(timer - (minutes * 60));
-			String time;
-			time = String.Format("{0:0}:{1:00}", minutes, seconds);
+			String time = String.Format("{0:0}:{1:00}", minutes, seconds);
 			if (!GameOverGUI)
 			{
 				GUI.Label(new Rect(5, 70, 900, 900), "Time:      " + time);
@@ -604,7 +595,7 @@ public partial class Horse_Run : MonoBehaviour
 				startUpSoundController.SendMessage("setRunningMusic");
 			}
 		}
-		GUI.matrix = temp;
+		GUI.matrix = previousMatrix;
 	}
 
 	public virtual String GetAnimationName(String animationName)

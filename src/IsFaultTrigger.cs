@@ -19,7 +19,7 @@ public class IsFaultTrigger : MonoBehaviour
 	public virtual void Start()
 	{
 		isFaultCollide = false;
-		startUpSoundController = ((StartUpSoundController_Script)(UnityEngine.Object.FindObjectOfType(typeof(StartUpSoundController_Script))));
+		startUpSoundController = (StartUpSoundController_Script)FindObjectOfType(typeof(StartUpSoundController_Script));
 		isMusic = false;
 	}
 

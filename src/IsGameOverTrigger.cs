@@ -18,7 +18,7 @@ public class IsGameOverTrigger : MonoBehaviour
 	public virtual void Start()
 	{
 		isHurdelCollide = false;
-		startUpSoundController = ((StartUpSoundController_Script)(UnityEngine.Object.FindObjectOfType(typeof(StartUpSoundController_Script))));
+		startUpSoundController = (StartUpSoundController_Script)FindObjectOfType(typeof(StartUpSoundController_Script));
 		isMusic = false;
 	}
 

@@ -21,7 +21,7 @@ public class IsLevelCompleteTrigger : MonoBehaviour
 	{
 		isLevelCompleteCollide = false;
 		iscallingMethod = false;
-		startUpSoundController = ((StartUpSoundController_Script)(UnityEngine.Object.FindObjectOfType(typeof(StartUpSoundController_Script))));
+		startUpSoundController = (StartUpSoundController_Script)FindObjectOfType(typeof(StartUpSoundController_Script));
 		isMusic = false;
 	}
 
